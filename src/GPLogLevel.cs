@@ -1,0 +1,10 @@
+/// <summary>
+/// Implicit values rise in listed order, from VERBOSE at 0 to ERROR at 3.
+/// </summary>
+public enum GPLogLevel
+{
+	VERBOSE,
+	INFO,
+	WARNING,
+	ERROR,
+}
