@@ -158,7 +158,7 @@ public class NewUIController : MonoBehaviour {
 
 	public void EnablePauseMenu()
 	{
-		UIScreens [2].GetComponent<CanvasGroup> ().DOFade (1, 0.5f);
+		UIScreens [2].GetComponent<CanvasGroup> ().DOFade (1, 0.5f).SetUpdate(true);
 		UIScreens [2].GetComponent<CanvasGroup> ().blocksRaycasts = true;
 		UIScreens [2].GetComponent<CanvasGroup> ().interactable = true;
 	}
@@ -171,11 +171,11 @@ public class NewUIController : MonoBehaviour {
 		// blocksRaycasts is used as the open/closed state of the exit panel.
 		if (!UIScreens [3].GetComponent<CanvasGroup> ().blocksRaycasts) {
 
-			UIScreens [3].GetComponent<CanvasGroup> ().DOFade (1, 0.5f);
+			UIScreens [3].GetComponent<CanvasGroup> ().DOFade (1, 0.5f).SetUpdate(true);
 			UIScreens [3].GetComponent<CanvasGroup> ().blocksRaycasts = true;
 			UIScreens [3].GetComponent<CanvasGroup> ().interactable = true;
 		} else {
-			UIScreens [3].GetComponent<CanvasGroup> ().DOFade (0, 0.5f);
+			UIScreens [3].GetComponent<CanvasGroup> ().DOFade (0, 0.5f).SetUpdate(true);
 			UIScreens [3].GetComponent<CanvasGroup> ().blocksRaycasts = false;
 			UIScreens [3].GetComponent<CanvasGroup> ().interactable = false;
 		}
@@ -189,7 +189,7 @@ public class NewUIController : MonoBehaviour {
 		UIScreens [2].GetComponent<CanvasGroup> ().interactable = false;
 		// The panel stops catching input right away, but play resumes only when the fade-out is
 		// done.
-		UIScreens [2].GetComponent<CanvasGroup> ().DOFade (0, 0.5f).OnComplete(timescale1);
+		UIScreens [2].GetComponent<CanvasGroup> ().DOFade (0, 0.5f).SetUpdate(true).OnComplete(timescale1);
 	}
 	private void timescale1(){
 		Time.timeScale = 1;

@@ -17,7 +17,7 @@ public class Pipes : MonoBehaviour
 	// Update is called once per frame
 	void Update()
 	{
-		if (_controller.isGameEnded || _controller.stopGameplay || PlayerController.currentState == PlayerController.State.Idling)
+		if (_controller.isGameEnded || _controller.stopGameplay || PlayerController.currentState == PlayerController.PlayerStates.Idling)
 			return;
 
 		transform.position += new Vector3(_manager.speed * Time.deltaTime, 0, 0);
