@@ -220,9 +220,9 @@ public static class Scenes
 		game.BlockPrefabs = new[] { Block("BlockA"), Block("BlockB") };
 		var cooler = Piece("CoolerDecoration", "cooler", 2, 2, typeof(Decorations));
 		cooler.AddComponent<CoolerBlock>().rotationspeed = 90;
-		var shaker = Piece("ShakeDecoration", "sign", 2, 2, typeof(Decorations));
-		shaker.AddComponent<ShakeSprite>();
-		game.DecorationPrefabs = new[] { Engine.Prefab(cooler), Engine.Prefab(shaker) };
+		var fan = Piece("FanDecoration", "fan", 2, 2, typeof(Decorations));
+		fan.AddComponent<CoolerBlock>().rotationspeed = -180;
+		game.DecorationPrefabs = new[] { Engine.Prefab(cooler), Engine.Prefab(fan) };
 		game.blockWidth = 20;
 		game.firstBlockX = 20;
 		game.decorationY = 4;
@@ -267,6 +267,7 @@ public static class Scenes
 		ui.DistanceText = Label("DistanceText", hud);
 		ui.KillsText = Label("KillsText", hud);
 		ui.TapToStart = UI("TapToStart", hud);
+		ui.TapToStart.AddComponent<ShakeSprite>();
 		ui.Health = Many("Health", 3, n => UI(n, hud));
 		foreach (var heart in ui.Health)
 			heart.AddComponent<Animator>();

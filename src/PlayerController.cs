@@ -71,8 +71,8 @@ public class PlayerController : MonoBehaviour {
 	{
 		canShoot = false;
 		bulletsFired++;
-		if (currentGunType != GunType.gun1) {
-			string key = "Gun" + ((int)currentGunType + 1) + "BulletCount";
+		string key = "Gun" + ((int)currentGunType + 1) + "BulletCount";
+		if (currentGunType != GunType.gun1 && PlayerPrefs.GetInt (key, 0) > 0) {
 			PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key, 0) - 1);
 			bulletRemainingCount.text = "" + PlayerPrefs.GetInt (key, 0);
 		}

@@ -17,6 +17,7 @@ public class GameplayTests : GameTest
 		Assert.Equal(0f, Player.transform.position.x);
 		Do("press Space");
 		Assert.Equal(PlayerController.PlayerStates.running, PlayerController.currentState);
+		Assert.NotEqual(Vector3.zero, Obj("TapToStart").transform.localPosition);
 		Assert.False(Obj("TapToStart").activeSelf);
 		Assert.False(Obj("StartFade").activeSelf);
 		UI.HealthCount = 1000;
@@ -115,7 +116,6 @@ public class GameplayTests : GameTest
 		var firstFloor = GameObject.FindObjectOfType<FloorParalaxManager>().ParaList[0];
 		var firstBlock = GameController.Static.BlockList[0];
 		var material = Obj("worldBackground").GetComponent<Renderer>().material;
-		var texture = material.mainTexture;
 		Do("press Space");
 		UI.HealthCount = 1000;
 		Do("wait 10");
@@ -125,9 +125,14 @@ public class GameplayTests : GameTest
 		Assert.Equal(3, GameController.Static.BlockList.Count);
 		Assert.Contains(GameController.Static.BlockList[0].transform.GetChild(0).GetComponent<Zapperscript>().Zappers, z => z.activeSelf);
 		Assert.True(material.mainTextureOffset.x > 0);
-		Assert.NotNull(material.mainTexture);
 		Assert.Equal(Player.transform.position.x + 6, Camera.main.transform.position.x, 3);
 		Assert.NotNull(Obj("ForegroundPlant(Clone)"));
+		var coin = Object.FindObjectOfType<itemAnimations>().itemRenderer.GetComponent<SpriteRenderer>();
+		var cooler = Object.FindObjectOfType<CoolerBlock>().transform;
+		var before = new object[] { material.mainTexture, coin.sprite, cooler.rotation.eulerAngles.z };
+		Do("wait 0.2");
+		var after = new object[] { material.mainTexture, coin.sprite, cooler.rotation.eulerAngles.z };
+		Assert.All(before.Zip(after), p => Assert.NotEqual(p.First, p.Second));
 		NoErrors();
 	}
 

@@ -109,7 +109,9 @@ public class MenuTests : GameTest
 	public void MuteToggles_MuteTheSourcesAndAreKeptOnTheNextStart()
 	{
 		Boot(1);
-		Do("wait 0.1", "toggle Music", "toggle Sound");
+		Do("wait 0.1");
+		Assert.True(Printed("Sound: menu music"));
+		Do("toggle Music", "toggle Sound");
 		Assert.True(Music.mute);
 		Assert.True(Effects.mute);
 		Assert.Equal(1, PlayerPrefs.GetInt("bgm"));
