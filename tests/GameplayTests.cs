@@ -118,6 +118,8 @@ public class GameplayTests : GameTest
 		var material = Obj("worldBackground").GetComponent<Renderer>().material;
 		Do("press Space");
 		UI.HealthCount = 1000;
+		Do("wait 0.5");
+		Assert.True(firstPipe.transform.position.x < 10);
 		Do("wait 10");
 		Assert.True(firstPipe == null);
 		Assert.True(firstFloor == null);
@@ -140,7 +142,11 @@ public class GameplayTests : GameTest
 	public void CoinsAndHits_ACoinCounts_AZapperLowersHealthAndTheIconsBurst()
 	{
 		ToGameplay();
+		var coin = GameController.Static.BlockList[0].transform.GetChild(1).gameObject;
 		Do("press Space");
+		for (int i = 0; i < 40 && UI.CollectedCoins == 0; i++)
+			Do("wait 0.1");
+		Assert.True(coin == null);
 		for (int i = 0; i < 40 && UI.HealthCount == 3; i++)
 			Do("wait 0.25");
 		Assert.Equal(2, UI.HealthCount);
