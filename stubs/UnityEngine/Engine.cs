@@ -281,15 +281,19 @@ namespace UnityEngine
 			}
 		}
 
+		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+
 		static MethodInfo Method(Type type, string name)
 		{
-			for (; type != null && type != typeof(MonoBehaviour); type = type.BaseType)
+			if (methods.TryGetValue((type, name), out var found))
+				return found;
+			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
-				var m = type.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
+				var m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
 				if (m != null && m.GetParameters().Length <= 1)
-					return m;
+					return methods[(type, name)] = m;
 			}
-			return null;
+			return methods[(type, name)] = null;
 		}
 
 		// Calls a script's method by name, with the argument converted to its parameter's type.
@@ -299,7 +303,7 @@ namespace UnityEngine
 			if (m == null)
 				return null;
 			var ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType) : arg };
+			object[] args = ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg };
 			object result = null;
 			Safe(() => result = m.Invoke(target, args), target.GetType().Name + "." + name);
 			return result;
