@@ -51,8 +51,8 @@ public class GameplayTests : GameTest
 		Assert.True(Player.canShoot);
 		Assert.False(Obj("WeaponFix").GetComponent<Animator>().enabled);
 		Assert.Equal("gun1", Obj("WeaponFix").GetComponent<SpriteRenderer>().sprite.name);
-		Do("NewUIController ButtonPress Attack", "wait 0.1");
-		Assert.Equal(2, Player.bulletsFired);
+		Do("press Fire4", "wait 0.4", "NewUIController ButtonPress Attack", "wait 0.1");
+		Assert.Equal(3, Player.bulletsFired);
 		Assert.Equal("99", Player.bulletRemainingCount.text);
 	}
 
