@@ -90,12 +90,7 @@ public static class Scenes
 				f.SetValue(script, Make<Text>(f.Name, parent));
 	}
 
-	static GameObject Label(string name, Transform parent, float x = 0, float y = 0, bool active = true)
-	{
-		var go = UI(name, parent, x, y, active);
-		go.AddComponent<Text>();
-		return go;
-	}
+	static GameObject Label(string name, Transform parent) { return Make<Text>(name, parent).gameObject; }
 
 	static Camera MainCamera(float size)
 	{
