@@ -31,7 +31,10 @@ public static class Program
 		switch (words[0])
 		{
 			case "wait":
-				Engine.Run(float.Parse(rest, CultureInfo.InvariantCulture));
+				if (float.TryParse(rest, NumberStyles.Float, CultureInfo.InvariantCulture, out float seconds))
+					Engine.Run(seconds);
+				else
+					Console.WriteLine("Not a number of seconds: " + rest);
 				break;
 			case "press":
 				Engine.Press(rest);

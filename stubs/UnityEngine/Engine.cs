@@ -289,8 +289,8 @@ namespace UnityEngine
 				return found;
 			for (var t = type; t != null && t != typeof(MonoBehaviour); t = t.BaseType)
 			{
-				var m = t.GetMethod(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly);
-				if (m != null && m.GetParameters().Length <= 1)
+				var m = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly).FirstOrDefault(x => x.Name == name && x.GetParameters().Length <= 1);
+				if (m != null)
 					return methods[(type, name)] = m;
 			}
 			return methods[(type, name)] = null;
@@ -303,9 +303,8 @@ namespace UnityEngine
 			if (m == null)
 				return null;
 			var ps = m.GetParameters();
-			object[] args = ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg };
 			object result = null;
-			Safe(() => result = m.Invoke(target, args), target.GetType().Name + "." + name);
+			Safe(() => result = m.Invoke(target, ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg }), target.GetType().Name + "." + name);
 			return result;
 		}
 
