@@ -71,14 +71,16 @@ public class PlayerController : MonoBehaviour {
 	{
 		canShoot = false;
 		bulletsFired++;
-		string key = "Gun" + ((int)currentGunType + 1) + "BulletCount";
-		if (currentGunType != GunType.gun1 && PlayerPrefs.GetInt (key, 0) > 0) {
-			PlayerPrefs.SetInt (key, PlayerPrefs.GetInt (key, 0) - 1);
-			bulletRemainingCount.text = "" + PlayerPrefs.GetInt (key, 0);
+		int n = (int)currentGunType + 1;
+		string key = "Gun" + n + "BulletCount";
+		int left = PlayerPrefs.GetInt (key, 0);
+		if (currentGunType != GunType.gun1 && left > 0) {
+			PlayerPrefs.SetInt (key, left - 1);
+			bulletRemainingCount.text = "" + (left - 1);
 		}
 		// The clip ends with an event that calls WeaponFix, which lets the gun fire again.
 		weapon.GetComponent<Animator> ().enabled = true;
-		weapon.GetComponent<Animator> ().Play ("Fire" + ((int)currentGunType + 1));
+		weapon.GetComponent<Animator> ().Play ("Fire" + n);
 	}
 
 	/// <summary>

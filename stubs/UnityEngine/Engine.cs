@@ -304,7 +304,11 @@ namespace UnityEngine
 				return null;
 			var ps = m.GetParameters();
 			object result = null;
-			Safe(() => result = m.Invoke(target, ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg }), target.GetType().Name + "." + name);
+			Safe(() =>
+			{
+				object[] args = ps.Length == 0 ? null : new[] { arg is string s && ps[0].ParameterType != typeof(string) ? Convert.ChangeType(s, ps[0].ParameterType, System.Globalization.CultureInfo.InvariantCulture) : arg };
+				result = m.Invoke(target, args);
+			}, target.GetType().Name + "." + name);
 			return result;
 		}
 
