@@ -19,7 +19,7 @@ public class FloorParalaxManager : MonoBehaviour {
 		// ParaList must start with at least one piece or this throws.
 		if (Camera.main.WorldToScreenPoint(ParaList[0].transform.position).x < 0)
 		{
-			Destroy (ParaList [0]);
+			Destroy (ParaList [0].gameObject);
 			ParaList.RemoveAt (0);
 			
 			CreateFloorPara ();

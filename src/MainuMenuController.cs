@@ -79,8 +79,9 @@ public class MainuMenuController : MonoBehaviour
 	{
 		SoundController.Static.PlayClickSound();
 		ChangeScreen(3);
-		// async is only set after the title intro finishes its first run, so GamePlay relies on
-		// that having happened.
+		// The title intro starts the preload when it ends; a tap before that starts it here.
+		if(!loadOnce)
+			StartCoroutine(loadLevel());
 		async.allowSceneActivation = true;
 	}
 	
@@ -130,8 +131,8 @@ public class MainuMenuController : MonoBehaviour
 	{
 		SoundController.Static.PlayClickSound();											//SOUND FOR CLICKING BUTTON
 
-		DOTween.Kill(LeftTitle);															//KILL TITLE ANIM
-		DOTween.Kill(RightTitle);
+		DOTween.Kill(LeftTitle.transform);													//KILL TITLE ANIM
+		DOTween.Kill(RightTitle.transform);
 		TitleDust.SetActive(false);
 		// The buttons slide back to the positions saved in Start, which undoes the offsets set in
 		// TitleAnim.
@@ -192,7 +193,7 @@ public class MainuMenuController : MonoBehaviour
 	{
 		// If RightTitle is still tweening, the intro does not restart. This stops a second round
 		// of tweens stacking on the first.
-		if (DOTween.IsTweening (RightTitle))												//DO NOT RESTART WHILE TWEENING
+		if (DOTween.IsTweening (RightTitle.transform))										//DO NOT RESTART WHILE TWEENING
 						return;
 		RightTitle.transform.DOLocalMoveY(0, 0.3f, false).SetEase(Ease.Linear);		//ANIMATE THE TITLE
 		LeftTitle.transform.DOLocalMoveY(0, 0.3f, false).SetEase(Ease.Linear).OnComplete(delegate {

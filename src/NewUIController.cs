@@ -158,6 +158,8 @@ public class NewUIController : MonoBehaviour {
 
 	public void EnablePauseMenu()
 	{
+		// A fade-out still running from DisablePauseMenu would set timeScale back to 1 when it ends.
+		DOTween.Kill (UIScreens [2].GetComponent<CanvasGroup> ());
 		UIScreens [2].GetComponent<CanvasGroup> ().DOFade (1, 0.5f).SetUpdate(true);
 		UIScreens [2].GetComponent<CanvasGroup> ().blocksRaycasts = true;
 		UIScreens [2].GetComponent<CanvasGroup> ().interactable = true;
@@ -167,7 +169,7 @@ public class NewUIController : MonoBehaviour {
 		SoundController.Static.PlayClickSound ();
 		// Running tweens are killed first so that a fast second press does not fight a fade that
 		// is still running.
-		DOTween.Kill (UIScreens [3]);
+		DOTween.Kill (UIScreens [3].GetComponent<CanvasGroup> ());
 		// blocksRaycasts is used as the open/closed state of the exit panel.
 		if (!UIScreens [3].GetComponent<CanvasGroup> ().blocksRaycasts) {
 
@@ -184,7 +186,7 @@ public class NewUIController : MonoBehaviour {
 	public void DisablePauseMenu()
 	{
 		SoundController.Static.PlayClickSound ();
-		DOTween.Kill (UIScreens [2]);
+		DOTween.Kill (UIScreens [2].GetComponent<CanvasGroup> ());
 		UIScreens [2].GetComponent<CanvasGroup> ().blocksRaycasts = false;
 		UIScreens [2].GetComponent<CanvasGroup> ().interactable = false;
 		// The panel stops catching input right away, but play resumes only when the fade-out is
@@ -198,10 +200,8 @@ public class NewUIController : MonoBehaviour {
 	{
 		TapToStart.SetActive(false);
 		UIScreens[0].SetActive(true);
-		StartFade.DOFade(0,0.75f);
-		HelpImg.DOFade(0,0.75f);
-		StartFade.gameObject.SetActive(false);
-		HelpImg.gameObject.SetActive(false);
+		StartFade.DOFade(0,0.75f).OnComplete(() => StartFade.gameObject.SetActive(false));
+		HelpImg.DOFade(0,0.75f).OnComplete(() => HelpImg.gameObject.SetActive(false));
 
 	}
 

@@ -60,10 +60,6 @@ public class PurchaseItems : MonoBehaviour
         ShieldPriceTxt.text = "" + (PlayerPrefs.GetInt("ShieldCount", 0) + 1) * ShieldCost;
         MagnetPrice.text = "" + (PlayerPrefs.GetInt("MagnetCount", 0) + 1) * MagnetCost;
 
-		// This runs before updatePrice and soldOutCheck, so Persistant gets these undiscounted
-		// values at start.
-		updatePersistant();
-
         //set loops
         TweenedObjs[0].GetComponent<RectTransform>().DOAnchorPos(
             TweenedObjs[0].GetComponent<RectTransform>().anchoredPosition + new Vector2(0, 50), 1).SetLoops(-1, LoopType.Yoyo);
@@ -77,6 +73,7 @@ public class PurchaseItems : MonoBehaviour
         //set bought items to sold out
         updatePrice();
         soldOutCheck();
+		updatePersistant();
     }
 
     /// <summary>
@@ -242,10 +239,7 @@ public class PurchaseItems : MonoBehaviour
         ConfirmWindow.GetComponent<Image>().DOFade(0, .5f);
         ConfirmWindow.SetActive(false);
 
-        // updatePrice runs after BuyItem, so the price texts end on updatePrice's formula, not on
-        // the one BuyItem writes.
         BuyItem(ConfirmString);
-        updatePrice();
     }
 
     public void ConfirmNo()
@@ -259,7 +253,7 @@ public class PurchaseItems : MonoBehaviour
     /// <summary>
     /// Charges the price shown in the text. Coins are checked again because the balance may have
     /// changed since ShowConfirm. At the cap (10 per gun, 5 for shield or magnet) it returns early,
-    /// skipping soldOutCheck and updatePersistant.
+    /// skipping updatePrice, soldOutCheck and updatePersistant.
     /// </summary>
     void BuyItem (string item)
     {
@@ -397,6 +391,9 @@ public class PurchaseItems : MonoBehaviour
                 break;
         }
 
+        // The price texts end on updatePrice's formula, not on the one written above, with sold-out
+        // items at 999999, and Persistant gets those prices.
+        updatePrice();
         soldOutCheck();
 		updatePersistant();
     }

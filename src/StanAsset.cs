@@ -42,9 +42,6 @@ public class StanAsset : MonoBehaviour		//Wrapper for stan asset API
 	{
 		if (GooglePlayConnection.state == GPConnectionState.STATE_CONNECTED)
 		{
-			SA_Singleton<GooglePlayManager>.instance.UnlockAchievement(achiev);
-			SA_Singleton<GooglePlayManager>.instance.IncrementAchievement(achiev, amount);
-			SA_Singleton<GooglePlayManager>.instance.IncrementAchievement(achiev, amount);
 			SA_Singleton<GooglePlayManager>.instance.IncrementAchievement(achiev, amount);
 		}
 	}
@@ -102,6 +99,8 @@ public class StanAsset : MonoBehaviour		//Wrapper for stan asset API
 
 	static void ActionConnectionResultReceived(GooglePlayConnectionResult result)
 	{
+		// Unsubscribes first, so a tap on achievements or leaderboards shows at most one dialog.
+		GooglePlayConnection.ActionConnectionResultReceived -= ActionConnectionResultReceived;
 		if (result.IsSuccess)
 		{
 		}

@@ -25,13 +25,13 @@ public class itemAnimations : MonoBehaviour
 	void itemAnimation()
 	{
 
-		// Wraps before indexing. With 4 sprites, 2.6 rounds to frame 3 and 3.2 resets to 0.
-		if (textureCount > CycleSprite.Length - 1)
+		// Wraps before indexing. With 4 sprites, 3.9 shows frame 3 and 4.1 resets to 0.
+		if (textureCount >= CycleSprite.Length)
 		{
 			textureCount = 0;
 		}
 
-		itemSprite.sprite = CycleSprite[Mathf.RoundToInt(textureCount)];
+		itemSprite.sprite = CycleSprite[Mathf.FloorToInt(textureCount)];
 		// itemAnimSpeed is measured in frames per second.
 		textureCount += itemAnimSpeed * Time.deltaTime;
 	}

@@ -19,9 +19,9 @@ public class GameplayTests : GameTest
 		Assert.Equal(PlayerController.PlayerStates.running, PlayerController.currentState);
 		Assert.NotEqual(Vector3.zero, Obj("TapToStart").transform.localPosition);
 		Assert.False(Obj("TapToStart").activeSelf);
-		Assert.False(Obj("StartFade").activeSelf);
 		UI.HealthCount = 1000;
 		Do("wait 2");
+		Assert.False(Obj("StartFade").activeSelf);
 		Assert.InRange(int.Parse(Text("DistanceText").Replace(" Distance: ", "")), Player.transform.position.x - 1, Player.transform.position.x + 1);
 		Assert.True(Player.transform.position.x > 20);
 		Assert.Equal("Coins: " + UI.CollectedCoins, Text("CoinsText"));
@@ -113,11 +113,19 @@ public class GameplayTests : GameTest
 	{
 		ToGameplay();
 		var firstPipe = GameObject.FindObjectOfType<PipeManager>().PipeList[0];
-		var firstFloor = GameObject.FindObjectOfType<FloorParalaxManager>().ParaList[0];
+		var floors = GameObject.FindObjectOfType<FloorParalaxManager>().ParaList;
+		var firstFloor = floors[0];
 		var firstBlock = GameController.Static.BlockList[0];
 		var material = Obj("worldBackground").GetComponent<Renderer>().material;
+		var coin = Object.FindObjectOfType<itemAnimations>().itemRenderer.GetComponent<SpriteRenderer>();
+		var shown = Enumerable.Range(0, 60).Select(i => { Engine.Frame(); return coin.sprite.name; }).GroupBy(n => n).ToList();
+		Assert.Equal(4, shown.Count);
+		Assert.All(shown, s => Assert.InRange(s.Count(), 12, 16));
 		Do("press Space");
 		UI.HealthCount = 1000;
+		for (int i = 0; i < 90 && floors.Contains(firstFloor); i++)
+			Engine.Frame();
+		Assert.True(firstFloor.gameObject == null);
 		Do("wait 0.5");
 		Assert.True(firstPipe.transform.position.x < 10);
 		Do("wait 10");
@@ -129,7 +137,7 @@ public class GameplayTests : GameTest
 		Assert.True(material.mainTextureOffset.x > 0);
 		Assert.Equal(Player.transform.position.x + 6, Camera.main.transform.position.x, 3);
 		Assert.NotNull(Obj("ForegroundPlant(Clone)"));
-		var coin = Object.FindObjectOfType<itemAnimations>().itemRenderer.GetComponent<SpriteRenderer>();
+		coin = Object.FindObjectOfType<itemAnimations>().itemRenderer.GetComponent<SpriteRenderer>();
 		var cooler = Object.FindObjectOfType<CoolerBlock>().transform;
 		var before = new object[] { material.mainTexture, coin.sprite, cooler.rotation.eulerAngles.z };
 		Do("wait 0.2");
@@ -172,6 +180,8 @@ public class GameplayTests : GameTest
 		Do("NewUIController DisablePauseMenu", "wait 0.6");
 		Assert.Equal(1, Time.timeScale);
 		Assert.Equal(0, Obj("UIScreens[2]").GetComponent<CanvasGroup>().alpha);
+		Do("NewUIController ButtonPress Pause", "wait 0.6", "NewUIController DisablePauseMenu", "wait 0.2", "NewUIController ButtonPress Pause", "wait 0.6");
+		Assert.Equal(0, Time.timeScale);
 		Do("NewUIController ButtonPress mainmenu", "wait 0.1");
 		Assert.Equal(0, Application.loadedLevel);
 	}

@@ -72,6 +72,9 @@ public class MenuTests : GameTest
 		Do("wait 0.1");
 		Assert.Equal(2, Application.loadedLevel);
 		Assert.NotNull(Obj("PlayerController"));
+		Boot(1);
+		Do("MainuMenuController GamePlay", "wait 0.1");
+		Assert.Equal(2, Application.loadedLevel);
 	}
 
 	[Fact]
@@ -97,7 +100,7 @@ public class MenuTests : GameTest
 		Do("wait 1", "MainuMenuController LoadArmory", "wait 0.5");
 		Assert.Equal(0f, Pos("Screens[1]").x, 1);
 		Assert.Equal(-650f, Pos("LeftTitle").x);
-		Assert.False(DG.Tweening.DOTween.IsTweening(Obj("LeftTitle")));
+		Assert.False(DG.Tweening.DOTween.IsTweening(Obj("LeftTitle").transform));
 		Do("MainuMenuController LoadMainMenu", "wait 1.5");
 		Assert.Equal(1280f, Pos("Screens[1]").x, 1);
 		Assert.InRange(Pos("LeftTitle").x, -380, -370);

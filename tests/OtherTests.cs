@@ -23,6 +23,7 @@ public class OtherTests : GameTest
 		stan.CheckTimeAchievements(50);
 		Assert.True(Printed("score 12500 on "));
 		Assert.True(Printed("score 7 on board"));
+		Assert.Single(Engine.Printed, l => l.Contains("steps"));
 		Assert.True(Printed("increment steps by 2"));
 		Assert.True(Printed("unlock one"));
 		Assert.True(Printed("unlock achievement_not_many_people_got_here"));

@@ -25,7 +25,7 @@ public class ShopTests : GameTest
 		Assert.Equal(1, PlayerPrefs.GetInt("Gun2BulletCount"));
 		Assert.Equal("1", Text("Gun2BulletCount"));
 		Assert.Equal("100", Text("Gun2BulletPrice"));
-		Assert.Equal(200, Persistant.Static.Prices[0]);
+		Assert.Equal(100, Persistant.Static.Prices[0]);
 		Do("Screens[1] ShowConfirm magnet", "Screens[1] ConfirmNo");
 		Assert.False(Obj("ConfirmWindow").activeSelf);
 		Assert.Equal(950, PlayerPrefs.GetInt("TotalCoins"));
@@ -52,7 +52,7 @@ public class ShopTests : GameTest
 		Assert.Equal("50", Text("Gun3BulletPrice"));
 		Assert.Equal("100", Text("Gun4BulletPrice"));
 		Assert.Equal("100", Text("Gun5BulletPrice"));
-		Assert.Equal(new[] { 100, 100, 200, 100, 150, 150 }, Persistant.Static.Prices);
+		Assert.Equal(new[] { 50, 50, 100, 100, 150, 150 }, Persistant.Static.Prices);
 	}
 
 	[Fact]

@@ -85,7 +85,8 @@ namespace DG.Tweening
 			return t;
 		}
 
-		// The target is the GameObject or the component that a tween was made on.
+		// The target is the component that a tween was made on (a shortcut's Transform, RectTransform,
+		// CanvasGroup or Image), as in DOTween: a GameObject matches none.
 		public static int Kill(object target)
 		{
 			var found = tweens.FindAll(t => Of(t, target));
@@ -97,7 +98,7 @@ namespace DG.Tweening
 			return found.Count;
 		}
 		public static bool IsTweening(object target) { return tweens.Exists(t => Of(t, target)); }
-		static bool Of(Tween t, object target) { return ReferenceEquals(t.target, target) || ReferenceEquals(t.target.gameObject, target); }
+		static bool Of(Tween t, object target) { return ReferenceEquals(t.target, target); }
 
 		static void Tick()
 		{
