@@ -41,8 +41,8 @@ public class MainuMenuController : MonoBehaviour
 			StanAsset.instance.onStart();					//LOGIN
 		}
 
-		// This moves the armory screen one rect width to the right. Line 53 keeps that off-screen
-		// spot so LoadMainMenu can slide the screen back to it.
+		// This moves the armory screen one rect width to the right. ArmoryScreenPos keeps that
+		// off-screen spot so LoadMainMenu can slide the screen back to it.
 		Screens[1].GetComponent<RectTransform>().anchoredPosition = new Vector2 (Screens[1].gameObject.GetComponentInParent<RectTransform>().rect.width, Screens[1].GetComponent<RectTransform>().anchoredPosition.y);	//MOVE ARMORY SCREEN OFF-SCREEN
 		
 		PlayOrigPos = PlayBTN.GetComponent<RectTransform>().anchoredPosition;				//SET THIS POSITION TO BUTTON ORIGINAL POSITION
