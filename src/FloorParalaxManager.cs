@@ -31,12 +31,12 @@ public class FloorParalaxManager : MonoBehaviour {
 		// the list.
 		if (_gameController.isGameEnded || _gameController.stopGameplay)
 			return;
-		var z = Random.Range (0,floorparalaxs.Length);
-		GameObject newPara = Instantiate (floorparalaxs [z], new Vector3(-50, -3.5f, 1), Quaternion.identity) as GameObject; ;
+		var i = Random.Range (0,floorparalaxs.Length);
+		GameObject newPara = Instantiate (floorparalaxs [i], new Vector3(-50, -3.5f, 1), Quaternion.identity) as GameObject;
 		// Each piece is placed one width after the last one: last x 10 and width 8 give 18. The
 		// pivot is taken to be consistent across pieces.
-		var m_width = ParaList [ParaList.Count - 1].gameObject.transform.position.x + (newPara.GetComponent<SpriteRenderer> ().bounds.max.x- newPara.GetComponent<SpriteRenderer> ().bounds.min.x);
-		newPara.transform.position = new Vector3 (m_width, -3.5f, 1);
+		var nextX = ParaList [ParaList.Count - 1].gameObject.transform.position.x + (newPara.GetComponent<SpriteRenderer> ().bounds.max.x- newPara.GetComponent<SpriteRenderer> ().bounds.min.x);
+		newPara.transform.position = new Vector3 (nextX, -3.5f, 1);
 		ParaList.Add (newPara.GetComponent<SpriteRenderer>());
 	}
 

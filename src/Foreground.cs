@@ -33,9 +33,9 @@ public class Foreground : MonoBehaviour {
 	}
 	public void CreateForeground()
 	{
-		var z = Random.Range (0, ForeGrounds.Length);
-		float m_width = Camera.main.ScreenToWorldPoint (new Vector3 (Camera.main.pixelWidth, 0, 0)).x;
+		var i = Random.Range (0, ForeGrounds.Length);
+		float rightEdgeX = Camera.main.ScreenToWorldPoint (new Vector3 (Camera.main.pixelWidth, 0, 0)).x;
 		// Spawned 30 units beyond the right edge of the screen, so it moves into view.
-		obj = (GameObject)Instantiate (ForeGrounds[z], new Vector3 (m_width+30, 8, -2), Quaternion.identity);
+		obj = (GameObject)Instantiate (ForeGrounds[i], new Vector3 (rightEdgeX+30, 8, -2), Quaternion.identity);
 	}
 }

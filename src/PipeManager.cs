@@ -28,13 +28,13 @@ public class PipeManager : MonoBehaviour {
 		var i = Random.Range (0,Pipeobjs.Length);
 			// The spawn point is only temporary; the real x is set below once the pipe's width is
 			// known.
-			GameObject newPipe = Instantiate (Pipeobjs [i],new Vector3(Camera.main.ViewportToWorldPoint(new Vector3(1,1,1)).x+100, 8, -1.8f), Quaternion.identity) as GameObject; ;
+			GameObject newPipe = Instantiate (Pipeobjs [i],new Vector3(Camera.main.ViewportToWorldPoint(new Vector3(1,1,1)).x+100, 8, -1.8f), Quaternion.identity) as GameObject;
 			
-			var m_width = PipeList [PipeList.Count - 1].gameObject.transform.position.x + (newPipe.GetComponent<SpriteRenderer> ().bounds.max.x- newPipe.GetComponent<SpriteRenderer> ().bounds.min.x);
+			var nextX = PipeList [PipeList.Count - 1].gameObject.transform.position.x + (newPipe.GetComponent<SpriteRenderer> ().bounds.max.x- newPipe.GetComponent<SpriteRenderer> ().bounds.min.x);
 			// Adds a random gap of 0–20 plus a fixed 10: last x 50 and width 6 give x from 66 to
 			// 86.
-			m_width += Random.Range(0f, 20f);
-			newPipe.transform.position = new Vector3 (m_width +10, 8, -1.8f);
+			nextX += Random.Range(0f, 20f);
+			newPipe.transform.position = new Vector3 (nextX +10, 8, -1.8f);
 			PipeList.Add (newPipe.GetComponent<SpriteRenderer>());
 	}
 
