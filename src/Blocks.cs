@@ -4,10 +4,6 @@ public class Blocks : MonoBehaviour {
 
     private GameController _GameController;
 
-    public Blocks()
-    {
-    }
-
     void Awake()
     {
         

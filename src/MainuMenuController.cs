@@ -43,7 +43,7 @@ public class MainuMenuController : MonoBehaviour
 
 		// This moves the armory screen one rect width to the right. ArmoryScreenPos keeps that
 		// off-screen spot so LoadMainMenu can slide the screen back to it.
-		Screens[1].GetComponent<RectTransform>().anchoredPosition = new Vector2 (Screens[1].gameObject.GetComponentInParent<RectTransform>().rect.width, Screens[1].GetComponent<RectTransform>().anchoredPosition.y);	//MOVE ARMORY SCREEN OFF-SCREEN
+		Screens[1].GetComponent<RectTransform>().anchoredPosition = new Vector2 (Screens[1].GetComponentInParent<RectTransform>().rect.width, Screens[1].GetComponent<RectTransform>().anchoredPosition.y);	//MOVE ARMORY SCREEN OFF-SCREEN
 		
 		PlayOrigPos = PlayBTN.GetComponent<RectTransform>().anchoredPosition;				//SET THIS POSITION TO BUTTON ORIGINAL POSITION
 		ReviewOrigPos = ReviewBTN.GetComponent<RectTransform>().anchoredPosition;			//SET THIS POSITION TO BUTTON ORIGINAL POSITION

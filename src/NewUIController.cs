@@ -357,7 +357,7 @@ public class NewUIController : MonoBehaviour {
 	{
 		// i indexes NewWeaponScript.Weapons and must be within its range. Gameplay stays stopped
 		// until NewWeaponScript.disable runs.
-		New_weapon_anim.transform.GetChild (0).transform.GetChild(0).GetComponent<Image> ().sprite = New_weapon_anim.GetComponent<NewWeaponScript> ().Weapons [i];
+		New_weapon_anim.transform.GetChild (0).GetChild(0).GetComponent<Image> ().sprite = New_weapon_anim.GetComponent<NewWeaponScript> ().Weapons [i];
 		New_weapon_anim.SetActive (true);
 		GameController.Static.stopGameplay = true;
 	}

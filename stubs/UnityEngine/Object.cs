@@ -49,7 +49,6 @@ namespace UnityEngine
 		bool active = true;
 		public string tag = "Untagged";
 		public Transform transform { get; private set; }
-		public GameObject gameObject { get { return this; } }
 
 		// As in Unity, new GameObject(name, typeof(RectTransform)) makes a UI object.
 		public GameObject(string name, params Type[] types)
